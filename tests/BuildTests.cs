@@ -1,0 +1,103 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using Microsoft.Win32;
+using Xunit;
+
+namespace ScarToExe.Tests
+{
+    public class BuildTests
+    {
+        static readonly string[] Lines = { "program Hello;", "begin", "  WriteLn(\"hi there\");", "end." };
+
+        // Builds hello.scar through the window, in a new working folder, and returns that folder.
+        static string Build(Action<MainWindow> setup)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            Environment.CurrentDirectory = dir;
+            File.WriteAllLines(Path.Combine(dir, "hello.scar"), Lines);
+            using (MainWindow window = new MainWindow())
+            {
+                window.Show();
+                window.txtScript.Text = Path.Combine(dir, "hello.scar");
+                setup(window);
+                window.btnCompile.PerformClick();
+            }
+            Assert.True(File.Exists(Path.Combine(dir, "hello.exe")));
+            Assert.False(File.Exists(Path.Combine(dir, "hello.txt")));
+            return dir;
+        }
+
+        static string Run(string file, string arguments)
+        {
+            ProcessStartInfo info = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            using (Process p = Process.Start(info))
+            {
+                string error = p.StandardError.ReadToEndAsync().Result;
+                return p.StandardOutput.ReadToEnd() + error;
+            }
+        }
+
+        [Fact]
+        public void GeneratedProgramStartsScarFromTheRegistryWithTheScriptInTheTempFolder()
+        {
+            string dir = Build(window => { });
+            RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Classes\\SCARScript\\DefaultIcon");
+            key.SetValue("", "/usr/local/bin/scar,1");
+            try
+            {
+                string output = Run("mono", Path.Combine(dir, "hello.exe"));
+                Assert.Contains("ScarToExe 0.1.0.0 by Rensadex", output);
+                Assert.Contains("Scar Installpath:= /usr/local/bin/scar", output);
+                Assert.Contains("scar -open /tmpscript.scar -run", output);
+                Assert.Contains(string.Join("\r\n", Lines), output);
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree("SOFTWARE\\Classes\\SCARScript");
+            }
+        }
+
+        [Fact]
+        public void PasswordBuildKeepsTheScriptOutOfTheGeneratedSource()
+        {
+            MainWindow built = null;
+            Build(window => { window.chPassword.Checked = true; window.txtPassword.Text = "secret"; built = window; });
+            string code = built.GenerateCode();
+            Assert.Contains("This Script is password Protected, Enter the Password.", code);
+            foreach (string line in Lines)
+            {
+                Assert.DoesNotContain(line.Replace("\"", "\"\""), code);
+            }
+        }
+
+        [Fact]
+        public void ChosenIconIsInjectedBesideTheCompilersResources()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            // An .ico with two images of 8 and 12 bytes after its 6-byte header and two 16-byte entries.
+            byte[] ico = new byte[38 + 20];
+            ico[2] = 1; ico[4] = 2;
+            ico[6] = 16; ico[7] = 16; ico[14] = 8; ico[18] = 38;
+            ico[22] = 32; ico[23] = 32; ico[30] = 12; ico[34] = 46;
+            for (int i = 38; i < ico.Length; i++) ico[i] = (byte)i;
+            File.WriteAllBytes(Path.Combine(dir, "hello.ico"), ico);
+
+            dir = Build(window => window.txtIcon.Text = Path.Combine(dir, "hello.ico"));
+            string exe = Path.Combine(dir, "hello.exe");
+            string list = Run("wrestool", "-l " + exe);
+            foreach (string entry in new[] { "--type=3 --name=1 ", "--type=3 --name=2 ", "--type=14 --name=1 ", "--type=16 --name=1 ", "--type=24 --name=1 " })
+            {
+                Assert.Contains(entry, list);
+            }
+            Assert.Equal(5, list.Trim().Split('\n').Length);
+            Run("wrestool", "-x -t14 -o " + dir + "/group.ico " + exe);
+            byte[] group = File.ReadAllBytes(Path.Combine(dir, "group.ico"));
+            Assert.Equal(ico, new ArraySegment<byte>(group, 0, ico.Length));
+            Assert.Equal("hello", AssemblyName.GetAssemblyName(exe).Name);
+        }
+    }
+}
