@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Threading.Tasks;
 using Microsoft.Win32;
 using Xunit;
 
@@ -35,8 +36,13 @@ namespace ScarToExe.Tests
             ProcessStartInfo info = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             using (Process p = Process.Start(info))
             {
-                string error = p.StandardError.ReadToEndAsync().Result;
-                return p.StandardOutput.ReadToEnd() + error;
+                Task<string> output = p.StandardOutput.ReadToEndAsync();
+                Task<string> error = p.StandardError.ReadToEndAsync();
+                if (!p.WaitForExit(30000)) p.Kill();
+                // Like Ctrl+C in the generated program: the SCAR stand-in can outlive it and hold the output open.
+                foreach (Process scar in Process.GetProcessesByName("scar")) scar.Kill();
+                Task.WaitAll(new Task[] { output, error }, 10000);
+                return output.Result + error.Result;
             }
         }
 
@@ -46,6 +52,8 @@ namespace ScarToExe.Tests
             string dir = Build(window => { });
             RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Classes\\SCARScript\\DefaultIcon");
             key.SetValue("", "/usr/local/bin/scar,1");
+            // Mono writes its registry to disk when the key is closed, and the generated program reads it there.
+            key.Close();
             try
             {
                 string output = Run("mono", Path.Combine(dir, "hello.exe"));
