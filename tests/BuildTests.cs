@@ -84,17 +84,15 @@ namespace ScarToExe.Tests
         [Fact]
         public void ChosenIconIsInjectedBesideTheCompilersResources()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
             // An .ico with two images of 8 and 12 bytes after its 6-byte header and two 16-byte entries.
             byte[] ico = new byte[38 + 20];
             ico[2] = 1; ico[4] = 2;
             ico[6] = 16; ico[7] = 16; ico[14] = 8; ico[18] = 38;
             ico[22] = 32; ico[23] = 32; ico[30] = 12; ico[34] = 46;
             for (int i = 38; i < ico.Length; i++) ico[i] = (byte)i;
-            File.WriteAllBytes(Path.Combine(dir, "hello.ico"), ico);
 
-            dir = Build(window => window.txtIcon.Text = Path.Combine(dir, "hello.ico"));
+            // Build has made the working folder by the time it hands over the window.
+            string dir = Build(window => { File.WriteAllBytes("hello.ico", ico); window.txtIcon.Text = Path.GetFullPath("hello.ico"); });
             string exe = Path.Combine(dir, "hello.exe");
             string list = Run("wrestool", "-l " + exe);
             foreach (string entry in new[] { "--type=3 --name=1 ", "--type=3 --name=2 ", "--type=14 --name=1 ", "--type=16 --name=1 ", "--type=24 --name=1 " })

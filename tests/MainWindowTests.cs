@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Xunit;
 
 // Mono's Windows Forms runs one window at a time, so the tests run one after another.
