@@ -179,7 +179,7 @@ namespace ScarToExe
         {
             // The compiler names its output after the source file, so the .exe name at the
             // InjectIcon call is derived from this name.
-            string tmpfile = Path.GetFileName(script).Replace(".scar", ".txt");
+            string tmpfile = Path.ChangeExtension(Path.GetFileName(script), ".txt");
             scriptname = tmpfile;
             // GenerateCode reads scriptname, so scriptname must be set first.
             CompileCode(GenerateCode(), tmpfile);

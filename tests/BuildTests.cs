@@ -12,22 +12,23 @@ namespace ScarToExe.Tests
     {
         static readonly string[] Lines = { "program Hello;", "begin", "  WriteLn(\"hi there\");", "end." };
 
-        // Builds hello.scar through the window, in a new working folder, and returns that folder.
-        static string Build(Action<MainWindow> setup)
+        // Builds the script through the window, in a new working folder that also holds the script, and returns that folder.
+        static string Build(Action<MainWindow> setup, string script = "hello.scar")
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
             Environment.CurrentDirectory = dir;
-            File.WriteAllLines(Path.Combine(dir, "hello.scar"), Lines);
+            File.WriteAllLines(Path.Combine(dir, script), Lines);
             using (MainWindow window = new MainWindow())
             {
                 window.Show();
-                window.txtScript.Text = Path.Combine(dir, "hello.scar");
+                window.txtScript.Text = Path.Combine(dir, script);
                 setup(window);
                 window.btnCompile.PerformClick();
             }
-            Assert.True(File.Exists(Path.Combine(dir, "hello.exe")));
-            Assert.False(File.Exists(Path.Combine(dir, "hello.txt")));
+            Assert.True(File.Exists(Path.Combine(dir, Path.ChangeExtension(script, ".exe"))));
+            Assert.False(File.Exists(Path.Combine(dir, Path.ChangeExtension(script, ".txt"))));
+            Assert.Equal(Lines, File.ReadAllLines(Path.Combine(dir, script)));
             return dir;
         }
 
@@ -66,6 +67,12 @@ namespace ScarToExe.Tests
             {
                 Registry.LocalMachine.DeleteSubKeyTree("SOFTWARE\\Classes\\SCARScript");
             }
+        }
+
+        [Fact]
+        public void UpperCaseScriptExtensionIsBuiltWithoutOverwritingTheScript()
+        {
+            Build(window => { }, "HELLO.SCAR");
         }
 
         [Fact]
