@@ -94,7 +94,7 @@ namespace ScarToExe
             {
                 returnagben += "Dim scriptcode As String = \"" + scriptcode + "\"" + "\r\n";
             }
-            returnagben += "System.IO.File.WriteAllText(My.Computer.FileSystem.SpecialDirectories.Temp & \"script.scar\", scriptcode)" + "\r\n";
+            returnagben += "System.IO.File.WriteAllText(System.IO.Path.Combine(My.Computer.FileSystem.SpecialDirectories.Temp, \"script.scar\"), scriptcode)" + "\r\n";
              returnagben += "Console.Writeline(\"Press CTRL+C to Stop the Scar Script ONLY!\")" + "\r\n";
              returnagben += "Dim scarpath as String =\"\"" + "\r\n";
             returnagben += "Dim key As Microsoft.Win32.RegistryKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(\"SOFTWARE\\Classes\\SCARScript\\DefaultIcon\")" + "\r\n";
@@ -113,7 +113,7 @@ namespace ScarToExe
             returnagben += "End if" + "\r\n";
             returnagben += "Dim runner as new System.Diagnostics.Process" + "\r\n";
             returnagben += "runner.StartInfo.FileName = scarpath" + "\r\n";
-            returnagben += "runner.StartInfo.Arguments = \"-open \" & My.Computer.FileSystem.SpecialDirectories.Temp & \"script.scar\" & \" -run\"" + "\r\n";
+            returnagben += "runner.StartInfo.Arguments = \"-open \"\"\" & IO.Path.Combine(My.Computer.FileSystem.SpecialDirectories.Temp, \"script.scar\") & \"\"\" -run\"" + "\r\n";
             returnagben += "runner.StartInfo.RedirectStandardInput = True" + "\r\n";
             returnagben += "runner.StartInfo.RedirectStandardOutput = True" + "\r\n";
             returnagben += "runner.StartInfo.UseShellExecute = False" + "\r\n";
@@ -127,7 +127,7 @@ namespace ScarToExe
             returnagben += "ShowWindow(scarhwnd, SW_HIDE)" + "\r\n";
             returnagben += "Console.WriteLine(\"Scar Script started.\")" + "\r\n";
             returnagben += "runner.WaitForExit()" + "\r\n";
-            returnagben += "IO.File.Delete(My.Computer.FileSystem.SpecialDirectories.Temp & \"script.scar\")" + "\r\n";
+            returnagben += "IO.File.Delete(IO.Path.Combine(My.Computer.FileSystem.SpecialDirectories.Temp, \"script.scar\"))" + "\r\n";
             returnagben += "End Sub" + "\r\n";
             returnagben += "Sub Console_CancelKeyPress(ByVal sender As Object, ByVal e As ConsoleCancelEventArgs)" + "\r\n";
             returnagben += "try" + "\r\n";

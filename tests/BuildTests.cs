@@ -32,9 +32,10 @@ namespace ScarToExe.Tests
             return dir;
         }
 
-        static string Run(string file, string arguments)
+        static string Run(string file, string arguments, string temp = null)
         {
             ProcessStartInfo info = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            if (temp != null) info.EnvironmentVariables["TMPDIR"] = temp;
             using (Process p = Process.Start(info))
             {
                 Task<string> output = p.StandardOutput.ReadToEndAsync();
@@ -51,16 +52,17 @@ namespace ScarToExe.Tests
         public void GeneratedProgramStartsScarFromTheRegistryWithTheScriptInTheTempFolder()
         {
             string dir = Build(window => { });
+            string temp = Directory.CreateDirectory(Path.Combine(dir, "temp folder")).FullName;
             RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\Classes\\SCARScript\\DefaultIcon");
             key.SetValue("", "/usr/local/bin/scar,1");
             // Mono writes its registry to disk when the key is closed, and the generated program reads it there.
             key.Close();
             try
             {
-                string output = Run("mono", Path.Combine(dir, "hello.exe"));
+                string output = Run("mono", Path.Combine(dir, "hello.exe"), temp);
                 Assert.Contains("ScarToExe 0.1.0.0 by Rensadex", output);
                 Assert.Contains("Scar Installpath:= /usr/local/bin/scar", output);
-                Assert.Contains("scar -open /tmpscript.scar -run", output);
+                Assert.Contains("scar -open " + Path.Combine(temp, "script.scar") + " -run", output);
                 Assert.Contains(string.Join("\r\n", Lines), output);
             }
             finally
