@@ -208,13 +208,13 @@ namespace ScarToExe
             Process p;
 
             p = new Process();
-            // /t:exe builds a console executable. The compiler path is taken from the root of this
-            // tool's own drive.
+            // /t:exe builds a console executable. The compiler path is taken from the Windows folder
+            // (%SystemRoot%).
             p.StartInfo = new ProcessStartInfo()
             {
                 Arguments = " /t:exe \"" + tmpfile + "\"",
                 WindowStyle = ProcessWindowStyle.Normal,
-                FileName = Path.Combine(new FileInfo(Application.ExecutablePath).Directory.Root.FullName, "WINDOWS\\Microsoft.NET\\Framework\\v3.5\\vbc.exe")
+                FileName = Environment.ExpandEnvironmentVariables("%SystemRoot%\\Microsoft.NET\\Framework\\v3.5\\vbc.exe")
             };
             p.Start();
             // This blocks until the compiler exits, so the source file is deleted only after
