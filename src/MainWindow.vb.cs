@@ -220,6 +220,7 @@ namespace ScarToExe
             // This blocks until the compiler exits, so the source file is deleted only after
             // compiling.
             p.WaitForExit();
+            p.Dispose();
         }
 
         private void btnScript_Click(object sender, EventArgs e)
