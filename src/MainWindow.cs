@@ -250,7 +250,7 @@ namespace ScarToExe
         private void chPassword_CheckedChanged(object sender, EventArgs e)
         {
             // Any state other than Unchecked counts, including Indeterminate.
-            usePassword = this.chPassword.CheckState != 0;
+            usePassword = this.chPassword.CheckState != CheckState.Unchecked;
             this.txtPassword.Enabled = usePassword;
             // Each toggle discards the typed password.
             this.txtPassword.Clear();
