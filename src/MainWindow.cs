@@ -205,9 +205,7 @@ namespace ScarToExe
         {
             File.WriteAllText(tmpfile, code);
 
-            Process p;
-
-            p = new Process();
+            Process p = new Process();
             // /t:exe builds a console executable. The compiler path is taken from the Windows folder
             // (%SystemRoot%).
             p.StartInfo = new ProcessStartInfo()
