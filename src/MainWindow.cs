@@ -235,12 +235,12 @@ namespace ScarToExe
 
         private void btnIcon_Click(object sender, EventArgs e)
         {
-            using (OpenFileDialog iconpath = new OpenFileDialog())
+            using (OpenFileDialog dlg = new OpenFileDialog())
             {
-                iconpath.Filter = "Icon (*.ico)|*.ico";
-                if (iconpath.ShowDialog() == DialogResult.OK)
+                dlg.Filter = "Icon (*.ico)|*.ico";
+                if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    this.txtIcon.Text = iconpath.FileName;
+                    this.txtIcon.Text = dlg.FileName;
                 }
             }
         }
