@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
-using System.Resources;
 using System.Diagnostics;
 using System.Security.Cryptography;
 using System.Text;
