@@ -119,7 +119,7 @@ namespace ScarToExe
             returnagben += "runner.Start()" + "\r\n";
             // This waits 1000 ms for the window to appear. If it is not up yet, FindWindow finds
             // nothing and the window stays visible.
-            returnagben += "Threading.Thread.Sleep(500 * 2)" + "\r\n";
+            returnagben += "Threading.Thread.Sleep(1000)" + "\r\n";
             returnagben += "Dim scarhwnd As IntPtr = FindWindow(vbNullString, \"SCAR divi CDE\")" + "\r\n";
             // The window is minimized first and then hidden.
             returnagben += "ShowWindow(scarhwnd, SW_MINIMIZE)" + "\r\n";
